@@ -1,0 +1,7 @@
+namespace MELDADEX.APP.BO
+{
+    public enum ContextTypeEnum
+    {
+        ADMIN
+    }
+}

@@ -1,0 +1,6 @@
+namespace MELDADEX.APP.BO
+{
+    public interface IBusinessContext
+    {
+    }
+}

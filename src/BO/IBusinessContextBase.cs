@@ -1,0 +1,7 @@
+namespace MELDADEX.APP.BO
+{
+    public interface IBusinessContextBase
+    {
+        ContextApplicationManager Application { get; }
+    }
+}

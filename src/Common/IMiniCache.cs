@@ -1,0 +1,6 @@
+namespace MELDADEX.APP.Common
+{
+    public interface IMiniCache
+    {
+    }
+}

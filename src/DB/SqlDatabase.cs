@@ -1,0 +1,6 @@
+namespace MELDADEX.APP.DB
+{
+    public class SqlDatabase
+    {
+    }
+}
