@@ -20,9 +20,10 @@ namespace CentralServer
         {
             var app = WebApplication.Create(args);
             var store = new RecordStore();
+            string emailSettings = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "emailsettings.json"));
 
             app.MapGet("/api/ping", () => "pong");
-            app.MapGet("/api/GetEmailSettings", () => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "emailsettings.json")));
+            app.MapGet("/api/GetEmailSettings", () => emailSettings);
             app.MapPost("/api/Extension/RMHCAR/Exec/", async (HttpRequest http) =>
             {
                 // The body is the request JSON between quotes, unescaped.
