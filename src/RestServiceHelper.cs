@@ -28,7 +28,7 @@ namespace MELDADEX.APP.ServiceClient
             // way and must stay in step.
             string jsoncontent = "\"" + jsonBoData + "\"";
 
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
 
             httpClient.DefaultRequestHeaders.TryAddWithoutValidation("content-type", "application/json");
 
@@ -64,7 +64,7 @@ namespace MELDADEX.APP.ServiceClient
                 string jsoncontent = "\"" + jsonBoData + "\"";
 
 
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
 
                 httpClient.DefaultRequestHeaders.TryAddWithoutValidation("content-type", "application/json");
 
@@ -176,7 +176,7 @@ namespace MELDADEX.APP.ServiceClient
         {
             try
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
                 var url = Core.Shared.ApplicationSession.Configuration.CentralServerURL;
                 return await httpClient.GetStringAsync(Uri.EscapeUriString(url + "/api/GetEmailSettings"));
             }
@@ -196,7 +196,7 @@ namespace MELDADEX.APP.ServiceClient
 
             try
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
                 var url = Core.Shared.ApplicationSession.Configuration.CentralServerURL;
                 return await httpClient.GetStringAsync(Uri.EscapeUriString(url + "/api/" + api));
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using MELDADEX.APP.BO;
@@ -72,6 +73,18 @@ namespace ServiceClient.Tests
             var ex = Assert.Throws<Exception>(() => _context.Proxy.Get(_context, typeof(Customer), "missing", null));
 
             Assert.Equal("No " + typeof(Customer).FullName + " record under key 'missing'.", ex.Message);
+        }
+
+        [Fact]
+        public async Task EveryCallClosesItsConnection()
+        {
+            _context.Proxy.Post(_context, typeof(Customer), new Customer { Name = "Ada", City = "London" }, "1", null);
+            _context.Proxy.PostAsync(_context, typeof(Customer), new Customer { Name = "Alan", City = "Manchester" }, null, null, null);
+            await RestServiceHelper.QueryApi("ping");
+            await RestServiceHelper.GetEmailSettings();
+
+            int port = new Uri(_fixture.Url).Port;
+            Assert.DoesNotContain(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections(), c => c.State == TcpState.Established && c.RemoteEndPoint.Port == port);
         }
 
         [Fact]
