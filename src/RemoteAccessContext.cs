@@ -69,11 +69,7 @@ namespace MELDADEX.APP.ServiceClient
         /// </summary>
         public new DataCommandManager DataCommand
         {
-            get
-            {
-                var ret = ((ISessionContext)Access.Context)?.DataCommand;
-                return ret;
-            }
+            get { return ((ISessionContext)Access.Context)?.DataCommand; }
         }
 
         public new IMiniCache UserCache

@@ -101,8 +101,7 @@ namespace MELDADEX.APP.ServiceClient
             // unwrapped here.
             var res = Task.Run(async () =>
             {
-                var result = await RestServiceHelper.ExecuteJobOnServerAsync(request);
-                return result;
+                return await RestServiceHelper.ExecuteJobOnServerAsync(request);
             }).Result;
 
 
