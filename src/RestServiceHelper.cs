@@ -37,7 +37,7 @@ namespace MELDADEX.APP.ServiceClient
             // A non-success status throws HttpRequestException.
             response.EnsureSuccessStatusCode();
 
-            return JsonConvert.DeserializeObject<ServiceResponse>(await response.Content.ReadAsStringAsync()); ;
+            return JsonConvert.DeserializeObject<ServiceResponse>(await response.Content.ReadAsStringAsync());
         }
 
         /// <summary>
@@ -90,11 +90,9 @@ namespace MELDADEX.APP.ServiceClient
                     // its message, and the AggregateException handler does not catch it.
                     object resData = ObjectEncoder.Deserialize(serverResponse.Data);
 
-                    bool isException = (resData is Exception);
-
-                    if (isException)
+                    if (resData is Exception exception)
                     {
-                        throw new Exception(((Exception)resData).Message);
+                        throw new Exception(exception.Message);
                     }
                 }
             }
